@@ -61,15 +61,15 @@ namespace ConsoleApp18
 
                 do
                 {
-                    // Convert.ToInt32 throws on text that is not a whole number, and only the
-                    // upper limit of 4 is checked before the pull is applied.
-                    player = Convert.ToInt32(Console.ReadLine());
+                    // Text that is not a whole number reads as 0, so it is refused like any pull
+                    // outside 1 to 4; the end of input throws instead of asking again forever.
+                    int.TryParse(Console.ReadLine() ?? throw new EndOfStreamException(), out player);
 
-                    if (player > 4)
+                    if (player < 1 || player > 4)
                     {
                         Console.WriteLine("You can pull no more than 4 matches per turn\nTry again");
                     }
-                } while (player > 4);
+                } while (player < 1 || player > 4);
 
                 switch (player)
                 {
@@ -109,13 +109,13 @@ namespace ConsoleApp18
 
                 do
                 {
-                    player = Convert.ToInt32(Console.ReadLine());
+                    int.TryParse(Console.ReadLine() ?? throw new EndOfStreamException(), out player);
 
-                    if (player > 4)
+                    if (player < 1 || player > 4)
                     {
                         Console.WriteLine("You can pull no more than 4 matches per turn\nTry again");
                     }
-                } while (player > 4);
+                } while (player < 1 || player > 4);
 
                 switch (player)
                 {

@@ -41,11 +41,14 @@ namespace ConsoleApp18.Tests
         }
 
         [Fact]
-        public void PullOverFourIsRefusedAndAskedAgain()
+        public void PullOutsideOneToFourIsRefusedAndAskedAgain()
         {
-            var lines = Play(() => Program.PlPullsFirst(2), "5\n1\n");
+            const string refused = "5\n0\n-1\nx\n\n1\n";
+            var refusal = new[] { "You can pull no more than 4 matches per turn", "Try again" };
+            var expected = Enumerable.Repeat(refusal, 5).SelectMany(pair => pair).Append("Player pulled 1 match");
 
-            Assert.Equal(new[] { "You can pull no more than 4 matches per turn", "Try again", "Player pulled 1 match" }, lines[..3]);
+            Assert.Equal(expected, Play(() => Program.PlPullsFirst(2), refused)[..11]);
+            Assert.Equal(expected, Play(() => Program.PlPullsSecond(), refused + Ones)[2..13]);
         }
 
         [Fact]
